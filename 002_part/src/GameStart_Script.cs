@@ -1,0 +1,80 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class GameStart_Script : MonoBehaviour
+{
+	public  GUISkin mainSkin;
+
+    public Texture bgInstructions;
+
+    public Font textFont;
+
+	private ManagerMusic myMusicManager;
+
+	private SettingsGame eObject;
+
+	[NonSerialized]
+	public static bool startGame;
+
+
+	public GameStart_Script()
+	{
+	}
+
+	static GameStart_Script()
+	{
+	}
+
+	public virtual void Start()
+	{
+		PlayerCar_Script.packageBarWidth = 500;
+		PlayerCar_Script.countHurdleCollision = 25;
+		PlayerCar_Script.disableControls = false;
+		GameFinish_Script.gameFinished = false;
+		Time.timeScale = 1;
+		
+		myMusicManager = (ManagerMusic)(object)UnityEngine.Object.FindObjectOfType(typeof(ManagerMusic));
+		((Component)myMusicManager).SendMessage("ChangeBgMusic", 2);
+		
+		eObject = (SettingsGame)(object)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
+		((Component)eObject).SendMessage("SetGameOverState", 0);
+		((Component)eObject).SendMessage("SetThisLevelPerformance", 0);
+		((Component)eObject).SendMessage("SetThisLevelTimeRemaining", 0);
+		((Component)eObject).SendMessage("SetThisLevelStars", 0);
+		
+		GameStart_Script.startGame = false;
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.skin = mainSkin;
+		GUI.skin.GetStyle("NormalTextFont").font = textFont;
+		GUI.skin.label.fontSize = Screen.width / 30;
+		GUI.skin.button.fontSize = Screen.width / 35;
+		
+		if (!GameStart_Script.startGame)
+		{
+			GUI.DrawTexture(new Rect(((float)(Screen.width / 6)), ((float)(Screen.height / 6)), Screen.width / 1.5f, Screen.height / 1.5f), bgInstructions, ScaleMode.StretchToFill, true, 10f);
+			
+			Color previousColor = GUI.skin.GetStyle("NormalTextFont").normal.textColor;
+			GUI.skin.GetStyle("NormalTextFont").normal.textColor = Color.yellow;
+			
+			GUI.Label(new Rect(Screen.width / 4.8f, ((float)(Screen.height / 4)), Screen.width / 1.7f, Screen.height / 2.2f), "You have to deliver 50% package on destination in time to complete the level",
+			          GUI.skin.GetStyle("NormalTextFont"));
+			
+			GUI.skin.GetStyle("NormalTextFont").normal.textColor = previousColor;
+			
+			if (GUI.Button(new Rect(Screen.width / 3.1f, Screen.height / 1.62f, Screen.width / 2.8f, (Screen.height / 6)), string.Empty, GUI.skin.GetStyle("btnStart")))
+			{
+				GameStart_Script.startGame = true;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
