@@ -33,7 +33,7 @@ public class GameOverSpotCollection : MonoBehaviour
 	{
 		int num = 0;
 		GameObject[] gameObjects = goArr;
-		for (int length = ((Array)gameObjects).Length; num < length; num++)
+		for (int length = ((System.Array)gameObjects).Length; num < length; num++)
 		{
 			if (!gameObjects[num].active)
 			{

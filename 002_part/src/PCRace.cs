@@ -40,7 +40,7 @@ public class PCRace : MonoBehaviour
 			((Component)((Component)this.texRace).transform).gameObject.SetActive(false);
 		}
 		
-		if (((Array)Input.touches).Length > 0)
+		if (((System.Array)Input.touches).Length > 0)
 		{
 			for (int i = 0; i < Input.touchCount; i++)
 			{
