@@ -47,6 +47,7 @@ public static class Program
 				Engine.MousePress(x, Screen.height - y);
 				Engine.Frame();
 				Engine.MouseRelease();
+				Engine.Frame();
 				break;
 			case "press" when point: Engine.MousePress(x, Screen.height - y); break;
 			case "release" when w.Length == 1: Engine.MouseRelease(); break;
