@@ -67,7 +67,7 @@ public class GameFinish_Script : MonoBehaviour
 		int TotalTime = (int)(300f - ((float)levelPostion) * 3.5f);
 		
 		MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameFinish_Script - TotalTime: ", TotalTime), "  Time: "), Timer_Script.timeLimit));
-		((Component)eObject).SendMessage("SetThisLevelTimeRemaining", Timer_Script.timeLimit);
+		((Component)eObject).SendMessage("SetThisLevelTimeRemaining", (int)Timer_Script.timeLimit);
 		
 		float performancePackage = PlayerCar_Script.packageBarWidth / 500 * 50; //max is 50
 		float performanceTimeRemaining = Timer_Script.timeLimit / TotalTime * 25; // max is 25
