@@ -52,7 +52,10 @@ public static class Program
 			case "press" when point: Engine.MousePress(x, Screen.height - y); break;
 			case "release" when w.Length == 1: Engine.MouseRelease(); break;
 			case "touch" when point: Engine.FingerDown(0, x, Screen.height - y); break;
-			case "lift" when w.Length == 1: Engine.FingerUp(0); break;
+			case "lift" when w.Length == 1:
+				Engine.FingerUp(0);
+				Engine.Frame();
+				break;
 			case "axis" when w.Length == 3 && Number(w[2], out x): Engine.SetAxis(w[1], x); break;
 			case "tilt" when w.Length == 2 && Number(w[1], out x): Engine.Tilt(x); break;
 			case "platform" when w.Length == 2 && Enum.TryParse(w[1], out RuntimePlatform p): Application.platform = p; break;
