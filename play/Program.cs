@@ -64,7 +64,7 @@ public static class Program
 			case "enter" when a && b: Engine.Enter(a, b); break;
 			case "exit" when a && b: Engine.Exit(a, b); break;
 			case "send" when a && w.Length == 3: a.SendMessage(w[2]); break;
-			case "send" when a && w.Length == 4: a.SendMessage(w[2], Number(w[3], out x) ? (x == (int)x ? (object)(int)x : x) : w[3]); break;
+			case "send" when a && w.Length == 4: a.SendMessage(w[2], int.TryParse(w[3], out int n) ? n : Number(w[3], out x) ? x : (object)w[3]); break;
 			case "show" when w.Length == 1: return Show();
 			default: return Usage;
 		}

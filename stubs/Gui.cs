@@ -11,7 +11,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public Texture() { }
 		public Texture(string name) { this.name = name; }
 	}
 
@@ -43,7 +42,7 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public GUIStyle label = new GUIStyle("label"), button = new GUIStyle("button"), toggle = new GUIStyle("toggle");
+		public GUIStyle label = new GUIStyle("label"), button = new GUIStyle("button");
 		public Font font;
 		public GUIStyle[] customStyles = new GUIStyle[0];
 

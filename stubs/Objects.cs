@@ -32,8 +32,6 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? ((Component)target).gameObject;
 			go.persistent = true;
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public class GameObject : Object
@@ -53,7 +51,7 @@ namespace UnityEngine
 		internal bool Live { get { return !destroyed && !dying; } }
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy { get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { selfActive = value; } }
+		public bool active { get { return activeInHierarchy; } }
 		public void SetActive(bool value) { selfActive = value; }
 
 		public Component AddComponent(Type type)
@@ -123,10 +121,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
+	public class Behaviour : Component { }
 
 	public class MonoBehaviour : Behaviour
 	{

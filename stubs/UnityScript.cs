@@ -17,8 +17,6 @@ namespace UnityScript.Lang
 				items[index] = value;
 			}
 		}
-
-		public int length { get { return items.Count; } }
 	}
 
 	public static class UnityBuiltins
