@@ -77,7 +77,7 @@ namespace UnityEngine
 				var method = Engine.Method(script.GetType(), methodName, 1) ?? Engine.Method(script.GetType(), methodName, 0);
 				if (method == null) continue;
 				received = true;
-				if (method.GetParameters().Length == 0) { method.Invoke(script, null); continue; }
+				if (method.GetParameters().Length == 0) { Engine.Call(method, script); continue; }
 				Type p = method.GetParameters()[0].ParameterType;
 				if (!hasValue || !(value == null ? !p.IsValueType : p.IsInstanceOfType(value)))
 				{
