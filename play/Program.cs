@@ -82,7 +82,7 @@ public static class Program
 		foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
 		{
 			GUITexture t = g.GetComponent<GUITexture>();
-			if (t) screen.Append("\nGUITexture " + g.name + " " + t.GuiRect() + " texture=" + (t.texture ? t.texture.name : "none"));
+			if (t) screen.Append("\nGUITexture " + g.name + " " + t.GuiRect() + " texture=" + (t.texture ? t.texture.name : "none") + " color=" + t.color);
 		}
 		return screen.ToString();
 	}

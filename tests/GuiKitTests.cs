@@ -61,6 +61,7 @@ public class GuiKitTests
 		Color original = play.color;
 		Play.Do("press 1000 440");
 		Assert.Equal((90 / 255f, 128 / 255f), (play.color.r, play.color.a), new PairComparer(1e-4f));
+		Assert.Contains("texture=Rate color=(0.35, 0.35, 0.35, 0.5)", Program.Show());
 		Play.Do("release");
 		Assert.Equal(original, play.color);
 		Play.Do("platform Android", "press 1000 440");
