@@ -58,7 +58,7 @@ public class GamePlayTests
 	[Fact]
 	public void GarageKeepsTheCarOfTheLevel()
 	{
-		foreach (var (level, car) in new[] { (9, 1), (10, 3), (24, 3), (25, 4) })
+		foreach (var (level, car) in new[] { (9, 1), (10, 2), (24, 3), (25, 4) })
 		{
 			Level(level);
 			Assert.Equal(car, SettingsGame.GetSelectedCarNum());
@@ -76,7 +76,7 @@ public class GamePlayTests
 		Level(8);
 		Assert.Equal(new Vector3(1313.83f, 2, 820.957f), Car(1).position);
 		Assert.Equal(109f, Car(1).eulerAngles.y, 3);
-		Level(12);
+		Level(18);
 		Assert.Equal(new Vector3(-0.06f, -1.2f, 0), Car(3).rigidbody.centerOfMass);
 		Assert.Equal(new Vector3(500, 2, 75), Car(3).position);
 		Assert.Equal(180f, Car(3).eulerAngles.y, 3);
@@ -140,6 +140,11 @@ public class GamePlayTests
 		Play.Do("lift", "click 640 560", "touch 1160 680");
 		Assert.Contains("GUITexture Race (1080, 600, 160, 160) texture=RacePressed", Program.Show());
 		Assert.True(PCRace.raceApplied && !PCBrakes.brakesApplied && !PCReverse.reverseApplied);
+		Engine.FingerDown(1, 300, 120);
+		Engine.FingerDown(2, 120, 120);
+		Engine.FingerDown(3, 640, 400);
+		Engine.Frame();
+		Assert.True(PCRace.raceApplied && PCBrakes.brakesApplied && PCReverse.reverseApplied);
 		Play.Do("lift");
 		Assert.False(PCRace.raceApplied);
 		Assert.Contains("texture=RaceReleased", Program.Show());

@@ -60,7 +60,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 				camPosition.z = xPosCam;
 				((Component)this).gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.rotation.x, 109f, ((Component)this).gameObject.transform.rotation.z));
+				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 109f, ((Component)this).gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
@@ -76,7 +76,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 				camPosition.z = xPosCam;
 				((Component)this).gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.rotation.x, 105.29f, ((Component)this).gameObject.transform.rotation.z));
+				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 105.29f, ((Component)this).gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
@@ -92,7 +92,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 				camPosition.z = xPosCam;
 				((Component)this).gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.rotation.x, 147.91f, ((Component)this).gameObject.transform.rotation.z));
+				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 147.91f, ((Component)this).gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
@@ -108,7 +108,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 				camPosition.z = xPosCam;
 				((Component)this).gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.rotation.x, 228.9475f, ((Component)this).gameObject.transform.rotation.z));
+				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 228.9475f, ((Component)this).gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
@@ -119,7 +119,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 				camPosition.z = xPosCam;
 				((Component)this).gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.rotation.x, 180f, ((Component)this).gameObject.transform.rotation.z));
+				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 180f, ((Component)this).gameObject.transform.eulerAngles.z));
 				break;
 			}
 			

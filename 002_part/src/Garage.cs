@@ -33,7 +33,7 @@ public class Garage : MonoBehaviour
 		if( SettingsGame.GetGameLevel() < 10)
 		eObject.SendMessage("SetSelectedCarNum",1);	
 		else if( 10 <= SettingsGame.GetGameLevel() && SettingsGame.GetGameLevel() < 17 )
-		eObject.SendMessage("SetSelectedCarNum",3);
+		eObject.SendMessage("SetSelectedCarNum",2);
 		else if( 17 <= SettingsGame.GetGameLevel() && SettingsGame.GetGameLevel() < 25 )
 		eObject.SendMessage("SetSelectedCarNum",3);
 		else

@@ -48,6 +48,7 @@ public class PCBrakes : MonoBehaviour
 				{
 					this.texBrake.texture = (Texture)this.texB[1];
 					PCBrakes.brakesApplied = true;
+					break;
 				}
 				else
 				{

@@ -48,6 +48,7 @@ public class PCRace : MonoBehaviour
 				{
 					this.texRace.texture = (Texture)this.texRc[1];
 					PCRace.raceApplied = true;
+					break;
 				}
 				else
 				{

@@ -48,6 +48,7 @@ public class PCReverse : MonoBehaviour
 				{
 					this.texReverse.texture = (Texture)this.texRv[1];
 					PCReverse.reverseApplied = true;
+					break;
 				}
 				else
 				{
