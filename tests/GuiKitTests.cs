@@ -113,9 +113,11 @@ public class GuiKitTests
 	public void TouchUpSendsOnReleaseInsideOnly()
 	{
 		Menu("LinuxPlayer");
-		Play.Do("press 1000 320", "press 100 100", "release");
+		Play.Do("press 1000 320", "press 100 100", "release", "press 100 100", "press 1000 320", "release");
 		Assert.Equal("Mainmenu", Application.loadedLevelName);
-		Play.Do("platform Android", "touch 1000 320");
+		Play.Do("platform Android", "touch 1000 320", "touch 100 100", "lift", "touch 100 100", "touch 1000 320", "lift");
+		Assert.Equal("Mainmenu", Application.loadedLevelName);
+		Play.Do("touch 1000 320");
 		Assert.Equal("Mainmenu", Application.loadedLevelName);
 		Play.Do("lift");
 		Assert.Equal("SelectLevel", Application.loadedLevelName);

@@ -27,7 +27,7 @@ public class GUITouchUpEvent : MonoBehaviour {
 					touched = false;
 					tfid = -1;
 					break;
-				}else if(touch.phase == TouchPhase.Canceled && tfid ==touch.fingerId){
+				}else if((touch.phase == TouchPhase.Ended||touch.phase == TouchPhase.Canceled) && tfid ==touch.fingerId){
 					touched = false;
 					tfid = -1;
 					break;
@@ -40,6 +40,8 @@ public class GUITouchUpEvent : MonoBehaviour {
 			}else if( Input.GetMouseButtonUp(0) && guiTexture.HitTest(Input.mousePosition) && touched){
 				if(classReference != null && MethodName != null)
 					classReference.SendMessage(MethodName);
+				touched =false;
+			}else if( Input.GetMouseButtonUp(0)){
 				touched =false;
 			}
 		}
