@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class AntirollCar_Script : MonoBehaviour
@@ -25,24 +23,24 @@ public class AntirollCar_Script : MonoBehaviour
 		bool groundedL = WheelL.GetGroundHit(out hit);
 		if (groundedL)
 		{
-			travelL = (-((Component)WheelL).transform.InverseTransformPoint(hit.point).y - WheelL.radius) / WheelL.suspensionDistance;
+			travelL = (-WheelL.transform.InverseTransformPoint(hit.point).y - WheelL.radius) / WheelL.suspensionDistance;
 		}
 		
 		bool groundedR = WheelR.GetGroundHit(out hit);
 		if (groundedR)
 		{
-			travelR = (-((Component)WheelR).transform.InverseTransformPoint(hit.point).y - WheelR.radius) / WheelR.suspensionDistance;
+			travelR = (-WheelR.transform.InverseTransformPoint(hit.point).y - WheelR.radius) / WheelR.suspensionDistance;
 		}
 		
 		float antiRollForce = (travelL - travelR) * AntiRoll;
 		if (groundedL)
 		{
-			((Component)this).rigidbody.AddForceAtPosition(((Component)WheelL).transform.up * -antiRollForce, ((Component)WheelL).transform.position);
+			rigidbody.AddForceAtPosition(WheelL.transform.up * -antiRollForce, WheelL.transform.position);
 		}
 		
 		if (groundedR)
 		{
-			((Component)this).rigidbody.AddForceAtPosition(((Component)WheelR).transform.up * antiRollForce, ((Component)WheelR).transform.position);
+			rigidbody.AddForceAtPosition(WheelR.transform.up * antiRollForce, WheelR.transform.position);
 		}
 	}
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 [AddComponentMenu("Camera-Control/Smooth Follow")]
@@ -50,82 +48,73 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 			
 			case 1:
 			{
-				float zPosCam = 1313.83f;
-				Vector3 camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.x = zPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				Vector3 camPosition = gameObject.transform.position;
+				camPosition.x = 1313.83f;
+				gameObject.transform.position = camPosition;
 				
-				float xPosCam = 820.957f;
-				camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.z = xPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				camPosition = gameObject.transform.position;
+				camPosition.z = 820.957f;
+				gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 109f, ((Component)this).gameObject.transform.eulerAngles.z));
+				gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 109f, gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
 			case 2:
 			{
-				float zPosCam = 212.2064f;
-				Vector3 camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.x = zPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				Vector3 camPosition = gameObject.transform.position;
+				camPosition.x = 212.2064f;
+				gameObject.transform.position = camPosition;
 				
-				float xPosCam = 349.0016f;
-				camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.z = xPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				camPosition = gameObject.transform.position;
+				camPosition.z = 349.0016f;
+				gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 105.29f, ((Component)this).gameObject.transform.eulerAngles.z));
+				gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 105.29f, gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
 			case 3:
 			{
-				float zPosCam = 1202.724f;
-				Vector3 camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.x = zPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				Vector3 camPosition = gameObject.transform.position;
+				camPosition.x = 1202.724f;
+				gameObject.transform.position = camPosition;
 				
-				float xPosCam = 361.8909f;
-				camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.z = xPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				camPosition = gameObject.transform.position;
+				camPosition.z = 361.8909f;
+				gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 147.91f, ((Component)this).gameObject.transform.eulerAngles.z));
+				gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 147.91f, gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
 			case 4:
 			{
-				float zPosCam = 872.7815f;
-				Vector3 camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.x = zPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				Vector3 camPosition = gameObject.transform.position;
+				camPosition.x = 872.7815f;
+				gameObject.transform.position = camPosition;
 				
-				float xPosCam = 783.1175f;
-				camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.z = xPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				camPosition = gameObject.transform.position;
+				camPosition.z = 783.1175f;
+				gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 228.9475f, ((Component)this).gameObject.transform.eulerAngles.z));
+				gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 228.9475f, gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
 			case 5:
 			{
-				float xPosCam = ((Component)this).gameObject.transform.position.z - 25;
-				Vector3 camPosition = ((Component)this).gameObject.transform.position;
-				camPosition.z = xPosCam;
-				((Component)this).gameObject.transform.position = camPosition;
+				Vector3 camPosition = gameObject.transform.position;
+				camPosition.z = camPosition.z - 25;
+				gameObject.transform.position = camPosition;
 				
-				((Component)this).gameObject.transform.rotation = Quaternion.Euler(new Vector3(((Component)this).gameObject.transform.eulerAngles.x, 180f, ((Component)this).gameObject.transform.eulerAngles.z));
+				gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 180f, gameObject.transform.eulerAngles.z));
 				break;
 			}
 			
 			default:
 			{
-				MonoBehaviour.print("----- should not run -----");
+				print("----- should not run -----");
 				break;
 			}
 		}
@@ -133,7 +122,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if (!((UnityEngine.Object)target))
+		if (!target)
 		{
 			return;
 		}
@@ -145,17 +134,17 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 		
 		wantedRotationAngle = target.eulerAngles.y;
 		wantedHeight = target.position.y + height;
-		currentRotationAngle = ((Component)this).transform.eulerAngles.y;
-		currentHeight = ((Component)this).transform.position.y;
+		currentRotationAngle = transform.eulerAngles.y;
+		currentHeight = transform.position.y;
 		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 		currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
-		((Component)this).transform.position = target.position;
-		((Component)this).transform.position -= currentRotation * Vector3.forward * distance;
-		Vector3 camPosition = ((Component)this).transform.position;
+		transform.position = target.position;
+		transform.position -= currentRotation * Vector3.forward * distance;
+		Vector3 camPosition = transform.position;
 		camPosition.y = currentHeight;
-		((Component)this).transform.position = camPosition;
-		((Component)this).transform.LookAt(target);
+		transform.position = camPosition;
+		transform.LookAt(target);
 	}
 
 	public virtual void SetActiveCar()

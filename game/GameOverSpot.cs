@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class GameOverSpot : MonoBehaviour
@@ -22,13 +20,13 @@ public class GameOverSpot : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider collision)
 	{
-		if (((UnityEngine.Object)((Component)collision).transform.root.GetChild(SettingsGame.GetSelectedCarNum() - 1)).name == carName)
+		if (collision.transform.root.GetChild(SettingsGame.GetSelectedCarNum() - 1).name == carName)
 		{
 			timeTaken -= Time.deltaTime;
 			
 			if (!(timeTaken >= 0))
 			{
-				MonoBehaviour.print("Reached to finished ----------- ");
+				print("Reached to finished ----------- ");
 				GameFinish_Script.gameFinished = true;
 			}
 		}
@@ -65,7 +63,7 @@ public class GameOverSpot : MonoBehaviour
 			
 			default:
 			{
-				MonoBehaviour.print("------- GameOverSpot - Should not run");
+				print("------- GameOverSpot - Should not run");
 				break;
 			}
 		}

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class GameOverSpotCollection : MonoBehaviour
@@ -31,13 +29,11 @@ public class GameOverSpotCollection : MonoBehaviour
 
 	public virtual void DestroyOthers(GameObject[] goArr)
 	{
-		int num = 0;
-		GameObject[] gameObjects = goArr;
-		for (int length = ((System.Array)gameObjects).Length; num < length; num++)
+		for (int num = 0; num < goArr.Length; num++)
 		{
-			if (!gameObjects[num].active)
+			if (!goArr[num].active)
 			{
-				Destroy(gameObjects[num]);
+				Destroy(goArr[num]);
 			}
 		}
 	}

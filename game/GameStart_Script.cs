@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class GameStart_Script : MonoBehaviour
@@ -36,16 +34,16 @@ public class GameStart_Script : MonoBehaviour
 		GameFinish_Script.gameFinished = false;
 		Time.timeScale = 1;
 		
-		myMusicManager = (ManagerMusic)(object)UnityEngine.Object.FindObjectOfType(typeof(ManagerMusic));
-		((Component)myMusicManager).SendMessage("ChangeBgMusic", 2);
+		myMusicManager = (ManagerMusic)FindObjectOfType(typeof(ManagerMusic));
+		myMusicManager.SendMessage("ChangeBgMusic", 2);
 		
-		eObject = (SettingsGame)(object)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
-		((Component)eObject).SendMessage("SetGameOverState", 0);
-		((Component)eObject).SendMessage("SetThisLevelPerformance", 0);
-		((Component)eObject).SendMessage("SetThisLevelTimeRemaining", 0);
-		((Component)eObject).SendMessage("SetThisLevelStars", 0);
+		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
+		eObject.SendMessage("SetGameOverState", 0);
+		eObject.SendMessage("SetThisLevelPerformance", 0);
+		eObject.SendMessage("SetThisLevelTimeRemaining", 0);
+		eObject.SendMessage("SetThisLevelStars", 0);
 		
-		GameStart_Script.startGame = false;
+		startGame = false;
 	}
 
 	public virtual void OnGUI()
@@ -55,21 +53,21 @@ public class GameStart_Script : MonoBehaviour
 		GUI.skin.label.fontSize = Screen.width / 30;
 		GUI.skin.button.fontSize = Screen.width / 35;
 		
-		if (!GameStart_Script.startGame)
+		if (!startGame)
 		{
-			GUI.DrawTexture(new Rect(((float)(Screen.width / 6)), ((float)(Screen.height / 6)), Screen.width / 1.5f, Screen.height / 1.5f), bgInstructions, ScaleMode.StretchToFill, true, 10f);
+			GUI.DrawTexture(new Rect(Screen.width / 6, Screen.height / 6, Screen.width / 1.5f, Screen.height / 1.5f), bgInstructions, ScaleMode.StretchToFill, true, 10f);
 			
 			Color previousColor = GUI.skin.GetStyle("NormalTextFont").normal.textColor;
 			GUI.skin.GetStyle("NormalTextFont").normal.textColor = Color.yellow;
 			
-			GUI.Label(new Rect(Screen.width / 4.8f, ((float)(Screen.height / 4)), Screen.width / 1.7f, Screen.height / 2.2f), "You have to deliver 50% package on destination in time to complete the level",
+			GUI.Label(new Rect(Screen.width / 4.8f, Screen.height / 4, Screen.width / 1.7f, Screen.height / 2.2f), "You have to deliver 50% package on destination in time to complete the level",
 			          GUI.skin.GetStyle("NormalTextFont"));
 			
 			GUI.skin.GetStyle("NormalTextFont").normal.textColor = previousColor;
 			
 			if (GUI.Button(new Rect(Screen.width / 3.1f, Screen.height / 1.62f, Screen.width / 2.8f, (Screen.height / 6)), string.Empty, GUI.skin.GetStyle("btnStart")))
 			{
-				GameStart_Script.startGame = true;
+				startGame = true;
 			}
 		}
 	}

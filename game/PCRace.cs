@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class PCRace : MonoBehaviour
@@ -26,41 +24,41 @@ public class PCRace : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)((Component)this.texRace).transform).gameObject.SetActive(false);
+		texRace.transform.gameObject.SetActive(false);
 	}
 
 	public virtual void Update()
 	{
 		if (GameStart_Script.startGame && !PlayerCar_Script.disableControls)
 		{
-			((Component)((Component)this.texRace).transform).gameObject.SetActive(true);
+			texRace.transform.gameObject.SetActive(true);
 		}
 		else
 		{
-			((Component)((Component)this.texRace).transform).gameObject.SetActive(false);
+			texRace.transform.gameObject.SetActive(false);
 		}
 		
-		if (((System.Array)Input.touches).Length > 0)
+		if (Input.touches.Length > 0)
 		{
 			for (int i = 0; i < Input.touchCount; i++)
 			{
-				if (((GUIElement)this.texRace).HitTest((Vector3)Input.GetTouch(i).position))
+				if (texRace.HitTest(Input.GetTouch(i).position))
 				{
-					this.texRace.texture = (Texture)this.texRc[1];
-					PCRace.raceApplied = true;
+					texRace.texture = texRc[1];
+					raceApplied = true;
 					break;
 				}
 				else
 				{
-					this.texRace.texture = (Texture)this.texRc[0];
-					PCRace.raceApplied = false;
+					texRace.texture = texRc[0];
+					raceApplied = false;
 				}
 			}
 		}
 		else
 		{
-			this.texRace.texture = (Texture)this.texRc[0];
-			PCRace.raceApplied = false;
+			texRace.texture = texRc[0];
+			raceApplied = false;
 		}
 	}
 

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class PCReverse : MonoBehaviour
@@ -26,41 +24,41 @@ public class PCReverse : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)((Component)this.texReverse).transform).gameObject.SetActive(false);
+		texReverse.transform.gameObject.SetActive(false);
 	}
 
 	public virtual void Update()
 	{
 		if (GameStart_Script.startGame && !PlayerCar_Script.disableControls)
 		{
-			((Component)((Component)this.texReverse).transform).gameObject.SetActive(true);
+			texReverse.transform.gameObject.SetActive(true);
 		}
 		else
 		{
-			((Component)((Component)this.texReverse).transform).gameObject.SetActive(false);
+			texReverse.transform.gameObject.SetActive(false);
 		}
 		
-		if (((System.Array)Input.touches).Length > 0)
+		if (Input.touches.Length > 0)
 		{
 			for (int i = 0; i < Input.touchCount; i++)
 			{
-				if (((GUIElement)this.texReverse).HitTest((Vector3)Input.GetTouch(i).position))
+				if (texReverse.HitTest(Input.GetTouch(i).position))
 				{
-					this.texReverse.texture = (Texture)this.texRv[1];
-					PCReverse.reverseApplied = true;
+					texReverse.texture = texRv[1];
+					reverseApplied = true;
 					break;
 				}
 				else
 				{
-					this.texReverse.texture = (Texture)this.texRv[0];
-					PCReverse.reverseApplied = false;
+					texReverse.texture = texRv[0];
+					reverseApplied = false;
 				}
 			}
 		}
 		else
 		{
-			this.texReverse.texture = (Texture)this.texRv[0];
-			PCReverse.reverseApplied = false;
+			texReverse.texture = texRv[0];
+			reverseApplied = false;
 		}
 	}
 

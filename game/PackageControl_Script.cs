@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class PackageControl_Script : MonoBehaviour
@@ -32,7 +30,7 @@ public class PackageControl_Script : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (((UnityEngine.Object)collision.transform).name == "Terrain")
+		if (collision.transform.name == "Terrain")
 		{
 			packageBarStatus();
 		}

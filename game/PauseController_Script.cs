@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class PauseController_Script : MonoBehaviour
@@ -44,7 +42,7 @@ public class PauseController_Script : MonoBehaviour
 			{
 				Time.timeScale = 0;
 				
-				GUI.DrawTexture(new Rect(((float)(Screen.width / 6)), ((float)(Screen.height / 6)), Screen.width / 1.5f, Screen.height / 1.5f), bgPause, ScaleMode.StretchToFill, true, 10f);
+				GUI.DrawTexture(new Rect(Screen.width / 6, Screen.height / 6, Screen.width / 1.5f, Screen.height / 1.5f), bgPause, ScaleMode.StretchToFill, true, 10f);
 				
 				if (GUI.Button(new Rect((Screen.width / 3.35f), (Screen.height / 3.6f), (Screen.width / 2.4f), (Screen.height / 6.5f)), string.Empty, GUI.skin.GetStyle("btnResume")))
 				{

@@ -20,7 +20,7 @@ public class Timer_Script : MonoBehaviour {
 		// Levels cycle every 30, so the limit runs from 296.5 seconds at level 1 down to 195 at
 		// level 30, and level 31 starts over at 296.5.
 		int myLevel = SettingsGame.GetGameLevel() % 30 == 0 ? 30 : SettingsGame.GetGameLevel() % 30;
-		timeLimit = 300 - (float) (myLevel * 3.5f); 
+		timeLimit = 300 - myLevel * 3.5f; 
 		// Resets time scale to normal so deltaTime advances the countdown at real speed.
 		Time.timeScale = 1;
 	}
