@@ -9,7 +9,7 @@ public class GameFinish_Script : MonoBehaviour
 	[NonSerialized]
 	public static bool gameFinished;
 
-	private SettingsGame eObject;
+	private SettingsGame gameSettings;
 
 
 	public GameFinish_Script()
@@ -22,7 +22,7 @@ public class GameFinish_Script : MonoBehaviour
 
 	public virtual void Start()
 	{
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
+		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
 	}
 
 	public virtual void Update()
@@ -34,17 +34,17 @@ public class GameFinish_Script : MonoBehaviour
 			
 			if (PlayerCar_Script.packageBarWidth < 250)
 			{
-				eObject.SendMessage("SetGameOverState", 1);
+				gameSettings.SendMessage("SetGameOverState", 1);
 			}
 			else
 			{
 				if (!(Timer_Script.timeLimit >= 0))
 				{
-					eObject.SendMessage("SetGameOverState", 2);
+					gameSettings.SendMessage("SetGameOverState", 2);
 				}
 				else
 				{
-					eObject.SendMessage("SetGameOverState", 3);
+					gameSettings.SendMessage("SetGameOverState", 3);
 					GiveStarsForThisLevel(SettingsGame.GetGameLevel());
 				}
 			}
@@ -64,33 +64,33 @@ public class GameFinish_Script : MonoBehaviour
 		int TotalTime = (int)(300f - levelPostion * 3.5f);
 		
 		print("GameFinish_Script - TotalTime: " + TotalTime + "  Time: " + Timer_Script.timeLimit);
-		eObject.SendMessage("SetThisLevelTimeRemaining", (int)Timer_Script.timeLimit);
+		gameSettings.SendMessage("SetThisLevelTimeRemaining", (int)Timer_Script.timeLimit);
 		
 		float performancePackage = PlayerCar_Script.packageBarWidth / 500 * 50; //max is 50
 		float performanceTimeRemaining = Timer_Script.timeLimit / TotalTime * 25; // max is 25
 		print("Performance Package-50: " + performancePackage + "  Time-25: " + performanceTimeRemaining + "  HurdleCount-25: " + PlayerCar_Script.countHurdleCollision);
 		
 		int playerTotalPerformance = UnityScript.Lang.UnityBuiltins.parseInt(performancePackage + performanceTimeRemaining + PlayerCar_Script.countHurdleCollision);
-		eObject.SendMessage("SetThisLevelPerformance", playerTotalPerformance);
+		gameSettings.SendMessage("SetThisLevelPerformance", playerTotalPerformance);
 		
 		if (playerTotalPerformance >= 75)
 			{
-				eObject.SendMessage("SetThisLevelStars", 3);
+				gameSettings.SendMessage("SetThisLevelStars", 3);
 				StarsOnThisPerformance(3, level);
 			}
 		else if (50 <= playerTotalPerformance && playerTotalPerformance < 75)
 		{
-			eObject.SendMessage("SetThisLevelStars", 2);
+			gameSettings.SendMessage("SetThisLevelStars", 2);
 			StarsOnThisPerformance(2, level);
 		}
 		else if (25 <= playerTotalPerformance && playerTotalPerformance < 50)
 		{
-			eObject.SendMessage("SetThisLevelStars", 1);
+			gameSettings.SendMessage("SetThisLevelStars", 1);
 			StarsOnThisPerformance(1, level);
 		}
 		else
 		{
-			eObject.SendMessage("SetThisLevelStars", 0);
+			gameSettings.SendMessage("SetThisLevelStars", 0);
 		}
 	}
 

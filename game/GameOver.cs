@@ -8,7 +8,7 @@ public class GameOver : MonoBehaviour
 
 	private ManagerSound mySoundManager;
 	private ManagerMusic myMusicManager;
-	private SettingsGame eObject; 
+	private SettingsGame gameSettings; 
 	
 	private string timeLimitText;
 	
@@ -20,7 +20,7 @@ public class GameOver : MonoBehaviour
 		
 		myMusicManager =  (ManagerMusic)FindObjectOfType(typeof(ManagerMusic));
 		mySoundManager =  (ManagerSound)FindObjectOfType(typeof(ManagerSound));
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame)); 
+		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame)); 
 		
 		myMusicManager.SendMessage("ChangeBgMusic",1);
 		
@@ -28,7 +28,7 @@ public class GameOver : MonoBehaviour
 		
 		if( SettingsGame.GetGameOverState() == 3 && SettingsGame.GetGameLevelsUnlocked() < ( SettingsGame.GetGameLevel() + 1) && SettingsGame.GetGameLevel() < 30 )
 		{
-			eObject.SendMessage("SetGameLevelsUnlocked",(SettingsGame.GetGameLevel() + 1 ));	
+			gameSettings.SendMessage("SetGameLevelsUnlocked",(SettingsGame.GetGameLevel() + 1 ));	
 			ReadWriteFile.NewlyUnlockedLineNumber( SettingsGame.GetGameLevelsUnlocked() );
 		}
 		
@@ -82,7 +82,7 @@ public class GameOver : MonoBehaviour
 		{
 			mySoundManager.SendMessage("BtnClickSoundPlay");
 			
-			eObject.SendMessage("SetGameOverState", 0);
+			gameSettings.SendMessage("SetGameOverState", 0);
 			Application.LoadLevel("GamePlayScene");	
 		}
 		
@@ -91,8 +91,8 @@ public class GameOver : MonoBehaviour
 		{
 			mySoundManager.SendMessage("BtnClickSoundPlay");
 					
-			eObject.SendMessage("SetGameOverState", 0);
-			eObject.SendMessage("SetGameLevel" , SettingsGame.GetGameLevel()+1);
+			gameSettings.SendMessage("SetGameOverState", 0);
+			gameSettings.SendMessage("SetGameLevel" , SettingsGame.GetGameLevel()+1);
 			Application.LoadLevel("GamePlayScene");	
 		}	
 	}

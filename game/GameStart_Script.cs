@@ -12,7 +12,7 @@ public class GameStart_Script : MonoBehaviour
 
 	private ManagerMusic myMusicManager;
 
-	private SettingsGame eObject;
+	private SettingsGame gameSettings;
 
 	[NonSerialized]
 	public static bool startGame;
@@ -37,11 +37,11 @@ public class GameStart_Script : MonoBehaviour
 		myMusicManager = (ManagerMusic)FindObjectOfType(typeof(ManagerMusic));
 		myMusicManager.SendMessage("ChangeBgMusic", 2);
 		
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
-		eObject.SendMessage("SetGameOverState", 0);
-		eObject.SendMessage("SetThisLevelPerformance", 0);
-		eObject.SendMessage("SetThisLevelTimeRemaining", 0);
-		eObject.SendMessage("SetThisLevelStars", 0);
+		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
+		gameSettings.SendMessage("SetGameOverState", 0);
+		gameSettings.SendMessage("SetThisLevelPerformance", 0);
+		gameSettings.SendMessage("SetThisLevelTimeRemaining", 0);
+		gameSettings.SendMessage("SetThisLevelStars", 0);
 		
 		startGame = false;
 	}

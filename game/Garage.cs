@@ -6,12 +6,12 @@ public class Garage : MonoBehaviour
 
 	public GameObject[] cars;
 	
-	private SettingsGame eObject;
+	private SettingsGame gameSettings;
 	
 	void  Start ()
 	{
 	
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame ));
+		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame ));
 		
 		// Get car number from setting and set car number slecting setting
 		//-----------------------------------	
@@ -31,13 +31,13 @@ public class Garage : MonoBehaviour
 	public virtual void  CarForThisLevel ()
 	{
 		if( SettingsGame.GetGameLevel() < 10)
-		eObject.SendMessage("SetSelectedCarNum",1);	
+		gameSettings.SendMessage("SetSelectedCarNum",1);	
 		else if( 10 <= SettingsGame.GetGameLevel() && SettingsGame.GetGameLevel() < 17 )
-		eObject.SendMessage("SetSelectedCarNum",2);
+		gameSettings.SendMessage("SetSelectedCarNum",2);
 		else if( 17 <= SettingsGame.GetGameLevel() && SettingsGame.GetGameLevel() < 25 )
-		eObject.SendMessage("SetSelectedCarNum",3);
+		gameSettings.SendMessage("SetSelectedCarNum",3);
 		else
-		eObject.SendMessage("SetSelectedCarNum",4);
+		gameSettings.SendMessage("SetSelectedCarNum",4);
 			
 	}
 	

@@ -13,7 +13,7 @@ public class MainMenu : MonoBehaviour
 	
 	private ManagerSound mySoundManager;
 	private ManagerMusic myMusicManager;
-	private SettingsGame eObject; 
+	private SettingsGame gameSettings; 
 	private bool soundValue = true;
 
 	
@@ -21,7 +21,7 @@ public class MainMenu : MonoBehaviour
 	{
 		mySoundManager = (ManagerSound)FindObjectOfType(typeof(ManagerSound));
 		myMusicManager = (ManagerMusic)FindObjectOfType(typeof(ManagerMusic));
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame)); 
+		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame)); 
 		
 		soundValue = SettingsGame.GetIsSound();
 		

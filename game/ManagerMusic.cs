@@ -87,9 +87,9 @@ public class ManagerMusic : MonoBehaviour {
     	}
     }
     
-    public virtual void ChangeBgMusicVolume ( float flag ) {
-    	backgroundMusicAS.volume = flag-0.7f;
-    	backgroundMusicAS.pitch = flag-0.8f;
+    public virtual void ChangeBgMusicVolume ( float pitch ) {
+    	backgroundMusicAS.volume = pitch-0.7f;
+    	backgroundMusicAS.pitch = pitch-0.8f;
     }    
     
     public virtual void PlaySkiddingSound () {

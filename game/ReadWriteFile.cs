@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ReadWriteFile : MonoBehaviour { 
 		
-	SettingsGame eObject;
+	SettingsGame gameSettings;
 	
 	public virtual void Awake () {    	
 		if ( GameObject.FindGameObjectsWithTag("GameReadWrite")
@@ -25,7 +25,7 @@ public class ReadWriteFile : MonoBehaviour {
 	
 		print ("----------------------====== INITIALIZING RWF ======-------------");
 		
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
+		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
     }
     
    
@@ -33,22 +33,22 @@ public class ReadWriteFile : MonoBehaviour {
 	public static int GetTextOfLineNumber ( int lineNum ) {				
 		
 		string currentText = SettingsGame.GetGameStarsValues ();				
-		int returnStr = int.Parse ( currentText[lineNum-1].ToString () );
+		int returnInt = int.Parse ( currentText[lineNum-1].ToString () );
 		
-		print ( "GetTextOfLineNumber - Return: " + returnStr +
+		print ( "GetTextOfLineNumber - Return: " + returnInt +
 				" LineNum: " + lineNum + "  SavedData: " + currentText);		
-		return returnStr;
+		return returnInt;
 	}
 	
 	
 	public static int GetTextLengthOfLineNumber ( int lineNum ) {				
 		
 		string currentText = SettingsGame.GetGameStarsValues ();				
-		int returnStr = 1;
+		int returnInt = 1;
 		
-		print ( "GetTextLengthOfLineNumber - Return: " + returnStr +
+		print ( "GetTextLengthOfLineNumber - Return: " + returnInt +
 				" LineNum: " + lineNum + "  SavedData: " + currentText);		
-		return returnStr;
+		return returnInt;
 	}	
 	
 	
@@ -78,25 +78,25 @@ public class ReadWriteFile : MonoBehaviour {
 		print ("AddOneToLineNumber:Before - Length: " + currentText.Length 
 				+ "  SavedData: " + SettingsGame.GetGameStarsValues ());			
 		
-		string returnNum = string.Empty;
+		string returnStr = string.Empty;
 		
 		if ( currentText.Length < lineNum ) {
 		
-			returnNum = currentText + "1";
+			returnStr = currentText + "1";
 			
 		} else {	
 			for (int i = 0; i < currentText.Length; i++  ) {		
 				
 				if (i  == ( lineNum - 1 ))
-					returnNum = returnNum + (GetTextOfLineNumber (lineNum) + 1).ToString();
+					returnStr = returnStr + (GetTextOfLineNumber (lineNum) + 1).ToString();
 				else 
-				returnNum = returnNum + GetTextOfLineNumber  ( i+ 1 );   	
+				returnStr = returnStr + GetTextOfLineNumber  ( i+ 1 );   	
 			}	
 	   	}
-	   	SettingsGame.SetGameStarsValues ( returnNum );
+	   	SettingsGame.SetGameStarsValues ( returnStr );
 	   	
 	   	print ("AddOneToLineNumber:After - Length: " + currentText.Length 
-				+ "  NewString: " + returnNum +  "  SavedData: " + SettingsGame.GetGameStarsValues ());			
+				+ "  NewString: " + returnStr +  "  SavedData: " + SettingsGame.GetGameStarsValues ());			
 	}
 	
 	public static void NewlyUnlockedLineNumber ( int lineNum ) {
@@ -105,18 +105,18 @@ public class ReadWriteFile : MonoBehaviour {
 		print ("NewlyUnlockedLineNumber:Before - Length: " + currentText.Length 
 				+ "  SavedData: " + SettingsGame.GetGameStarsValues ());			
 		
-		string returnNum = currentText;
+		string returnStr = currentText;
 		
 		if ( currentText.Length < lineNum ) {
 		
-			returnNum = currentText + "0";
+			returnStr = currentText + "0";
 			
 		 	
 	   	}
-	   	SettingsGame.SetGameStarsValues ( returnNum );
+	   	SettingsGame.SetGameStarsValues ( returnStr );
 	   	
 	   	print ("NewlyUnlockedLineNumber:After - Length: " + currentText.Length 
-				+ "  NewString: " + returnNum +  "  SavedData: " + SettingsGame.GetGameStarsValues ());			
+				+ "  NewString: " + returnStr +  "  SavedData: " + SettingsGame.GetGameStarsValues ());			
 	}
 	
 }

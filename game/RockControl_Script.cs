@@ -63,9 +63,9 @@ public class RockControl_Script : MonoBehaviour {
 	}
 	
 	public virtual void DestroyOthers(GameObject[] goArr){
-		foreach (GameObject ua in goArr) {
-			if(!ua.active){
-				Destroy(ua);
+		foreach (GameObject go in goArr) {
+			if(!go.active){
+				Destroy(go);
 			}
 		}
 	}

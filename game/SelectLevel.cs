@@ -13,7 +13,7 @@ public class SelectLevel : MonoBehaviour
 	
 	private ManagerSound mySoundManager;
 	private ManagerMusic myMusicManager;
-	private SettingsGame eObject;
+	private SettingsGame gameSettings;
 	
 	public Font  levelNumberFont;
 	public Color levelFontColor;
@@ -30,7 +30,7 @@ public class SelectLevel : MonoBehaviour
 
         myMusicManager = (ManagerMusic)FindObjectOfType(typeof(ManagerMusic));
 		mySoundManager = (ManagerSound)FindObjectOfType(typeof(ManagerSound));
-		eObject =  (SettingsGame)FindObjectOfType(typeof( SettingsGame));
+		gameSettings =  (SettingsGame)FindObjectOfType(typeof( SettingsGame));
 		
 		level = SettingsGame.GetGameLevelsUnlocked();
 		
@@ -128,7 +128,7 @@ public class SelectLevel : MonoBehaviour
 				if( GUI.Button(new Rect(tempXPos, tempYPos, btnWidth, btnWidth), string.Empty+lvlNo, GUI.skin.GetStyle("star0")))
 					{
 						print("Load Level Number: "+lvlNo+"  ==== UnLocked");
-						eObject.SendMessage("SetGameLevel",lvlNo);
+						gameSettings.SendMessage("SetGameLevel",lvlNo);
 						Application.LoadLevel("LoadingScene");
 					}
 				}
@@ -137,7 +137,7 @@ public class SelectLevel : MonoBehaviour
 					if( GUI.Button(new Rect(tempXPos, tempYPos, btnWidth, btnWidth), string.Empty+lvlNo, GUI.skin.GetStyle("star1")))
 					{
 						print("Load Level Number: "+lvlNo+"  ==== UnLocked");
-						eObject.SendMessage("SetGameLevel",lvlNo);
+						gameSettings.SendMessage("SetGameLevel",lvlNo);
 						Application.LoadLevel("LoadingScene");
 					}	
 				}
@@ -146,7 +146,7 @@ public class SelectLevel : MonoBehaviour
 					if( GUI.Button(new Rect(tempXPos, tempYPos, btnWidth, btnWidth), string.Empty+lvlNo, GUI.skin.GetStyle("star2")))
 					{
 						print("Load Level Number: "+lvlNo+"  ==== UnLocked");
-						eObject.SendMessage("SetGameLevel",lvlNo);
+						gameSettings.SendMessage("SetGameLevel",lvlNo);
 						Application.LoadLevel("LoadingScene");
 					}		
 				}
@@ -155,7 +155,7 @@ public class SelectLevel : MonoBehaviour
 					if( GUI.Button(new Rect(tempXPos, tempYPos, btnWidth, btnWidth),string.Empty+lvlNo, GUI.skin.GetStyle("star3")))
 					{
 						print("Load Level Number: "+lvlNo+"  ==== UnLocked");
-						eObject.SendMessage("SetGameLevel",lvlNo);
+						gameSettings.SendMessage("SetGameLevel",lvlNo);
 						Application.LoadLevel("LoadingScene");
 					}	
 				}
