@@ -99,9 +99,7 @@ public class GameOver : MonoBehaviour
 
 	public virtual void StarsOnThisPerformance(int stars )
 	{
-		int performance = stars;
-		
-		if( performance == 3 )
+		if( stars == 3 )
 		{
 			if( Screen.height > 868 )
 			{	
@@ -122,7 +120,7 @@ public class GameOver : MonoBehaviour
 				GUI.Toggle( new Rect(Screen.width / 2.25f + Screen.width / 9.5f , Screen.height / 1.6f, Screen.width/10, Screen.width/10), true, string.Empty, GUI.skin.GetStyle("btnStar"));
 			}	
 		}
-		else if( performance == 2 )
+		else if( stars == 2 )
 		{	
 			if( Screen.height > 868 )
 			{	
@@ -144,7 +142,7 @@ public class GameOver : MonoBehaviour
 			}	
 			
 		}
-		else if(performance == 1)
+		else if(stars == 1)
 		{
 			if( Screen.height > 868 )
 			{	
@@ -165,7 +163,7 @@ public class GameOver : MonoBehaviour
 				GUI.Toggle( new Rect(Screen.width / 2.25f + Screen.width / 9.5f , Screen.height / 1.6f, Screen.width/10, Screen.width/10), false, string.Empty, GUI.skin.GetStyle("btnStar"));	
 			}
 		}
-		else if( performance == 0)
+		else if( stars == 0)
 		{	
 			if( Screen.height > 868 )
 			{	
