@@ -16,10 +16,6 @@ public class GameFinish_Script : MonoBehaviour
 	{
 	}
 
-	static GameFinish_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame));

@@ -22,10 +22,6 @@ public class GameStart_Script : MonoBehaviour
 	{
 	}
 
-	static GameStart_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		PlayerCar_Script.packageBarWidth = 500;

@@ -18,10 +18,6 @@ public class PCBrakes : MonoBehaviour
 	{
 	}
 
-	static PCBrakes()
-	{
-	}
-
 	public virtual void Start()
 	{
 		texBrake.transform.gameObject.SetActive(false);

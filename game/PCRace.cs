@@ -18,10 +18,6 @@ public class PCRace : MonoBehaviour
 	{
 	}
 
-	static PCRace()
-	{
-	}
-
 	public virtual void Start()
 	{
 		texRace.transform.gameObject.SetActive(false);

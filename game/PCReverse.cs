@@ -18,10 +18,6 @@ public class PCReverse : MonoBehaviour
 	{
 	}
 
-	static PCReverse()
-	{
-	}
-
 	public virtual void Start()
 	{
 		texReverse.transform.gameObject.SetActive(false);
