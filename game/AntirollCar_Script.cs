@@ -43,8 +43,4 @@ public class AntirollCar_Script : MonoBehaviour
 			rigidbody.AddForceAtPosition(WheelR.transform.up * antiRollForce, WheelR.transform.position);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -151,8 +151,4 @@ public class CameraSmoothFollow_Script : MonoBehaviour
 	{
 		target = targetCars[SettingsGame.GetSelectedCarNum() - 1];
 	}
-
-	public virtual void Main()
-	{
-	}
 }

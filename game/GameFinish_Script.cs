@@ -12,10 +12,6 @@ public class GameFinish_Script : MonoBehaviour
 	private SettingsGame gameSettings;
 
 
-	public GameFinish_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		gameSettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
@@ -159,9 +155,5 @@ public class GameFinish_Script : MonoBehaviour
 				break;
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

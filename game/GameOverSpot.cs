@@ -68,8 +68,4 @@ public class GameOverSpot : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

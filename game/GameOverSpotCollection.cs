@@ -8,10 +8,6 @@ public class GameOverSpotCollection : MonoBehaviour
 
 	public  GameObject[] finishSpots;
 
-	public GameOverSpotCollection()
-	{
-	}
-
 	public virtual void Start()
 	{
 		spotToLoad();
@@ -36,9 +32,5 @@ public class GameOverSpotCollection : MonoBehaviour
 				Destroy(goArr[num]);
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -18,10 +18,6 @@ public class GameStart_Script : MonoBehaviour
 	public static bool startGame;
 
 
-	public GameStart_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		PlayerCar_Script.packageBarWidth = 500;
@@ -66,9 +62,5 @@ public class GameStart_Script : MonoBehaviour
 				startGame = true;
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

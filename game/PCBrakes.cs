@@ -14,10 +14,6 @@ public class PCBrakes : MonoBehaviour
 	public static bool brakesApplied;
 
 
-	public PCBrakes()
-	{
-	}
-
 	public virtual void Start()
 	{
 		texBrake.transform.gameObject.SetActive(false);
@@ -56,9 +52,5 @@ public class PCBrakes : MonoBehaviour
 			texBrake.texture = texB[0];
 			brakesApplied = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

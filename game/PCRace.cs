@@ -14,10 +14,6 @@ public class PCRace : MonoBehaviour
 	public static bool raceApplied;
 
 
-	public PCRace()
-	{
-	}
-
 	public virtual void Start()
 	{
 		texRace.transform.gameObject.SetActive(false);
@@ -56,9 +52,5 @@ public class PCRace : MonoBehaviour
 			texRace.texture = texRc[0];
 			raceApplied = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -14,10 +14,6 @@ public class PCReverse : MonoBehaviour
 	public static bool reverseApplied;
 
 
-	public PCReverse()
-	{
-	}
-
 	public virtual void Start()
 	{
 		texReverse.transform.gameObject.SetActive(false);
@@ -56,9 +52,5 @@ public class PCReverse : MonoBehaviour
 			texReverse.texture = texRv[0];
 			reverseApplied = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

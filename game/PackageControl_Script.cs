@@ -54,8 +54,4 @@ public class PackageControl_Script : MonoBehaviour
 		int level = (SettingsGame.GetGameLevel() % 7) == 0 ? 6 : ((SettingsGame.GetGameLevel() % 7) - 1);
 		packages[level].SetActive(true); //show package
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -16,10 +16,6 @@ public class PauseController_Script : MonoBehaviour
 
     public Texture bgPause;
 
-	public PauseController_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -102,9 +98,5 @@ public class PauseController_Script : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
